@@ -1,0 +1,25 @@
+/*
+ * Fills the first nine Text fields with the rounded scores from score_list, so both need at least
+ * nine entries.
+ */
+using UnityEngine;
+
+public class Rating : MonoBehaviour 
+{
+	public UnityEngine.UI.Text[] rating;
+
+	
+	// Use this for initialization
+	void Start () 
+	{
+				for (int a = 0; a < 9; a++) 
+				{
+						rating [a].text = Mathf.RoundToInt (DataManager.instance.score_list [a].score).ToString ();
+				}
+	}
+	
+	public void click()
+	{
+		
+	}
+}

@@ -1,0 +1,31 @@
+/*
+ * Shows a new-record message with the rounded current score, in Spanish when Language is 0 and in
+ * English otherwise, only when the current score beats score_list[0]. Otherwise the text is left
+ * empty.
+ */
+using UnityEngine;
+
+public class ScoreRecord : MonoBehaviour 
+{
+	public	UnityEngine.UI.Text Texto;
+
+	// Use this for initialization
+	void Start () 
+	{
+		if (DataManager.instance.current_score > DataManager.instance.score_list[0].score) 
+		{
+			if(DataManager.instance.Language == 0)
+			{
+				Texto.text="Nuevo Record\n"+Mathf.RoundToInt(DataManager.instance.current_score);
+			}
+			else
+			{
+				Texto.text="New Record\n"+Mathf.RoundToInt(DataManager.instance.current_score);
+			}
+		}
+		else
+		{
+			Texto.text=string.Empty;
+		}
+	}
+}
