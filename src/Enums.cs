@@ -38,7 +38,8 @@ public enum PlayerState{
 	Agachado,
 	Stop,
 	Running,
-	Dead
+	Dead,
+	Normal
 }
 
 public enum PositionToDesition{
@@ -78,14 +79,7 @@ public struct color_data {
 	public int a;
 }
 
-public enum direction{
-	left,
-	right
-}
-
-public enum typeItem{
-	inventory,
-	store,
-	upgrade,
-	race
+public enum language_enum{
+	Spanish = 0,
+	English = 1
 }
