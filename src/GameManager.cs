@@ -33,7 +33,9 @@ public class GameManager : MonoBehaviour {
         }
         else if (Instance != this)
         {
-            // If there is already an instance, and it's not this one, destroy this game object
+            // If there is already an instance, and it's not this one, hand it this scene's buttons
+            // and destroy this game object
+            Instance.Botones = Botones;
             Destroy(gameObject);
         }
 
@@ -43,7 +45,7 @@ public class GameManager : MonoBehaviour {
 
         // The delay moves the check out of Awake into a later Invoke callback, after the scene's
         // Awake calls have run.
-        Invoke("CheckFirstTime", 0.001f);
+        Instance.Invoke("CheckFirstTime", 0.001f);
     }
 
 

@@ -47,6 +47,7 @@ namespace UnityEngine
 		/// <summary>Forgets every object, scene, input and clock, as a fresh start of the engine.</summary>
 		public static void Reset()
 		{
+			foreach (GameObject go in objects.ToArray()) DestroyNow(go);
 			objects.Clear();
 			behaviours.Clear();
 			scenes.Clear();

@@ -130,6 +130,13 @@ namespace UnityEngine
 
 		static object CopyValue(object value, Dictionary<Object, Object> map)
 		{
+			if (value is UI.Button.ButtonClickedEvent e)
+			{
+				var copy = new UI.Button.ButtonClickedEvent();
+				copy.listeners.AddRange(e.listeners);
+				foreach (var call in e.persistent) copy.AddListener((MonoBehaviour)CopyValue(call.Key, map), call.Value);
+				return copy;
+			}
 			if (value is Object o) return map.TryGetValue(o, out Object mapped) ? mapped : o;
 			if (value is Array array)
 			{

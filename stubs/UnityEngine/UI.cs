@@ -54,13 +54,22 @@ namespace UnityEngine.UI
 
 	public class Button : Selectable
 	{
+		/// <summary>Click listeners; a (script, method) pair is kept as the level keeps it, so
+		/// Instantiate points a copied button at the copied script.</summary>
 		public sealed class ButtonClickedEvent
 		{
-			readonly List<Action> listeners = new List<Action>();
+			internal readonly List<Action> listeners = new List<Action>();
+			internal readonly List<KeyValuePair<MonoBehaviour, string>> persistent = new List<KeyValuePair<MonoBehaviour, string>>();
 
 			public void AddListener(Action call) { listeners.Add(call); }
 
-			public void Invoke() { foreach (Action call in listeners.ToArray()) call(); }
+			public void AddListener(MonoBehaviour target, string method) { persistent.Add(new KeyValuePair<MonoBehaviour, string>(target, method)); }
+
+			public void Invoke()
+			{
+				foreach (var call in persistent.ToArray()) if (call.Key) call.Key.Call(call.Value);
+				foreach (Action call in listeners.ToArray()) call();
+			}
 		}
 
 		public ButtonClickedEvent onClick = new ButtonClickedEvent();
