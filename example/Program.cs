@@ -99,6 +99,16 @@ public static class Program
 				s.Append("\nupgrades: " + string.Join(" ", d.upgrade_status) + "  material: " + d.current_Upgrade_material);
 				s.Append("\nscores: " + string.Join(" ", d.score_list.Select(x => Mathf.RoundToInt(x.score))));
 			}
+			character_data ch = d.character_configuration;
+			s.Append("\ncharacter: " + ch.gpr_skin_element + " " + ch.gpr_hair_element + " " + ch.gpr_short_element + " " + ch.gpr_tshirt_element
+				+ "  hair colour: " + ch.hair_color.r + "," + ch.hair_color.g + "," + ch.hair_color.b + "  short feet: " + d.Short_Feet
+				+ "  portrait: " + (d.Character_Image == null ? "none" : d.Character_Image.Length + " bytes"));
+		}
+		foreach (string root in new[] { "Canvas", "Customization/Canvas" })
+		{
+			GameObject canvas = GameObject.Find(root);
+			if (canvas) s.Append("\nshown in " + root + ": " + string.Join(", ", Enumerable.Range(0, canvas.transform.childCount)
+				.Select(i => canvas.transform.GetChild(i).gameObject).Where(g => g.activeSelf).Select(g => g.name)));
 		}
 		if (GameManager.Instance) s.Append("\nmusic: " + GameManager.Instance.BackGround + "  sfx: " + GameManager.Instance.SFX);
 		GameObject dialogs = GameObject.Find("Informations Dialogs");
@@ -108,6 +118,9 @@ public static class Program
 		if (log) s.Append("\nShowLog: " + log.GetComponent<Text>().text);
 		GameObject play = GameObject.Find("PlayButton");
 		if (play) s.Append("\nPlayButton interactable: " + play.GetComponent<Button>().interactable);
+		foreach (Text text in Host.SceneObjects.Select(g => g.GetComponent<Text>()).Where(t => t))
+			if (text.isActiveAndEnabled && !string.IsNullOrEmpty(text.text) && text.name != "ShowLog")
+				s.Append("\ntext " + text.transform.parent.name + "/" + text.name + ": " + text.text.Replace("\n", " | "));
 		return s.ToString();
 	}
 }

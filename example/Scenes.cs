@@ -98,7 +98,25 @@ public static class Scenes
 		empty.GetComponent<Button>().interactable = invId < 12;
 	}
 
-	static void Panel(GameObject panel, GameObject menu) { panel.SetActive(true); }
+	/// <summary>A menu button that hides one object and shows another, through Creditos.Action.</summary>
+	static Button Nav(string name, Transform parent, GameObject hide, GameObject show)
+	{
+		Button b = Btn(name, parent, null);
+		Creditos nav = b.gameObject.AddComponent<Creditos>();
+		nav.ToHide = hide; nav.ToShow = show;
+		b.onClick.AddListener(nav, "Action");
+		return b;
+	}
+
+	/// <summary>A panel under the canvas, hidden, opened from the main menu and closed by its Back button.</summary>
+	static GameObject Panel(string name, Transform canvas, GameObject menu, string button)
+	{
+		GameObject panel = Child(name, canvas);
+		if (button != null) Nav(button, menu.transform, menu, panel);
+		Nav("Back", panel.transform, panel, menu);
+		panel.SetActive(false);
+		return panel;
+	}
 
 	static void MainUI()
 	{
@@ -115,7 +133,7 @@ public static class Scenes
 		seg.ShowLog = showLog;
 
 		// Store: items 0..13 with their descriptions and prices.
-		GameObject store = Child("Store Panel", c);
+		GameObject store = Panel("Store Panel", c, menu, null);
 		for (int id = 0; id < 14; id++)
 		{
 			GameObject s = Child("Store Item " + id, store.transform, typeof(Image), typeof(Button), typeof(Items), typeof(Description));
@@ -130,7 +148,7 @@ public static class Scenes
 			s.GetComponent<Button>().onClick.AddListener(it, "Clicked");
 		}
 		// Upgrades: 0..3 cart pieces, 4..9 materials 0..5.
-		GameObject upgrades = Child("Upgrades Panel", c);
+		GameObject upgrades = Panel("Upgrades Panel", c, menu, null);
 		for (int id = 0; id < 10; id++)
 		{
 			GameObject u = Child("Upgrade " + id, upgrades.transform, typeof(Image), typeof(Button), typeof(Items), typeof(Description));
@@ -145,7 +163,7 @@ public static class Scenes
 			u.GetComponent<Button>().onClick.AddListener(it, "Clicked");
 		}
 		// Inventory: 12 bag slots and the race row (slots 12..15).
-		GameObject inventory = Child("Inventory Panel", c);
+		GameObject inventory = Panel("Inventory Panel", c, menu, null);
 		GameObject bag = Child("Bag", inventory.transform);
 		for (int i = 0; i < 12; i++) Slot(bag.transform, "Slot " + i, i, new Color32(255, 255, 255, 255));
 		GameObject row = Child("Race Row", inventory.transform);
@@ -170,7 +188,7 @@ public static class Scenes
 		}
 
 		// Profile and settings.
-		GameObject profile = Child("Profile Panel", c);
+		GameObject profile = Panel("Profile Panel", c, menu, "Profile Button");
 		Language_Selector lang = Btn("Language", profile.transform, null).gameObject.AddComponent<Language_Selector>();
 		lang.Esp = Blank("Esp"); lang.Eng = Blank("Eng");
 		lang.GetComponent<Button>().onClick.AddListener(lang, "Clicked");
@@ -181,7 +199,7 @@ public static class Scenes
 		Player_Name pn = input.GetComponent<Player_Name>();
 		input.GetComponent<InputField>().onEndEdit.AddListener(text => pn.Set_Player_Name());
 		Child("Character_Image", profile.transform, typeof(Image), typeof(Character_Image));
-		GameObject settings = Child("Settings Panel", c);
+		GameObject settings = Panel("Settings Panel", c, menu, "Settings Button");
 		MusicOnOff music = Btn("Music", settings.transform, null).gameObject.AddComponent<MusicOnOff>();
 		music.On = Blank("On"); music.Off = Blank("Off");
 		music.GetComponent<Button>().onClick.AddListener(music, "Switch");
@@ -193,13 +211,166 @@ public static class Scenes
 		Btn("Exit", menu.transform, () => DataManager.instance.CloseApp());
 		GameObject title2 = Child("Game Title", menu.transform, typeof(Text), typeof(Gradient));
 		title2.GetComponent<Text>().text = "Cart Runner";
+		((RectTransform)title2.transform).offsetMin = new Vector2(-200, -40);
+		((RectTransform)title2.transform).offsetMax = new Vector2(200, 40);
 
 		// The scene's own GameManager hands its first-run buttons to the kept one.
 		GameManager gm = new GameObject("GameManager").AddComponent<GameManager>();
 		var gated = new List<Button> { play };
-		foreach (string n in new[] { "Store", "Upgrades", "Inventory" })
-			gated.Add(Btn(n + " Button", menu.transform, null));
+		gated.Add(Nav("Store Button", menu.transform, menu, store));
+		gated.Add(Nav("Upgrades Button", menu.transform, menu, upgrades));
+		gated.Add(Nav("Inventory Button", menu.transform, menu, inventory));
 		gm.Botones = gated.ToArray();
-		Btn("Customize Button", menu.transform, () => GameManager.Instance.Customization());
+
+		Extras(Panel("Extras Panel", c, menu, "Extras Button"));
+		GameObject credits = Panel("Credits Panel", c, menu, null);
+		Creditos roll = Child("Credits Text", credits.transform, typeof(Text), typeof(Creditos)).GetComponent<Creditos>();
+		roll.GetComponent<Text>().text = "Credits";
+		roll.ScrollUp = true;
+		Nav("Credits Button", menu.transform, menu, credits).GetComponent<Creditos>().CreditosText = roll.gameObject;
+		Ranking(Panel("Ranking Panel", c, menu, "Ranking Button"));
+
+		GameObject custom = Customization(menu);
+		Button customize = Nav("Customize Button", menu.transform, menu, custom);
+		customize.onClick.AddListener(() => GameManager.Instance.Customization());
+	}
+
+	/// <summary>The extras list: entries "Extras N" that ShowContent opens one at a time.</summary>
+	static void Extras(GameObject panel)
+	{
+		Child("Scrollbar", panel.transform, typeof(Scrollbar)).GetComponent<Scrollbar>().value = 1;
+		GameObject list = Child("Extras Elements-Contents Panel", panel.transform, typeof(VerticalLayoutGroup));
+		list.GetComponent<VerticalLayoutGroup>().spacing = 10;
+		for (int i = 0; i < 4; i++)
+		{
+			GameObject entry = Child("Extras " + i, list.transform);
+			GameObject element = Child("Element", entry.transform);
+			Text name = Child("Name", element.transform, typeof(Text)).GetComponent<Text>();
+			name.text = "Extra " + i;
+			GameObject image = Child("Extra Image", Child("Extra Image Background", element.transform, typeof(Image)).transform, typeof(Image), typeof(Button), typeof(ShowContent));
+			GameObject content = Child("Content Panel", entry.transform, typeof(Text));
+			content.GetComponent<Text>().text = "Extra content " + i;
+			ShowContent show = image.GetComponent<ShowContent>();
+			show.container = entry; show.element_name = name; show.content = content;
+			show.scroll = Child("Content Scrollbar", content.transform, typeof(Scrollbar)).GetComponent<Scrollbar>();
+			image.GetComponent<Button>().onClick.AddListener(show, "Show");
+			content.SetActive(false);
+		}
+	}
+
+	/// <summary>The best scores: Rating's nine labels and ScoreUI's rows "0".."9".</summary>
+	static void Ranking(GameObject panel)
+	{
+		Rating rating = panel.AddComponent<Rating>();
+		rating.rating = new Text[9];
+		for (int i = 0; i < 9; i++) rating.rating[i] = Child("Rank " + (i + 1), panel.transform, typeof(Text)).GetComponent<Text>();
+		Btn("Rate", panel.transform, null).onClick.AddListener(rating, "click");
+		GameObject rows = Child("Score List", panel.transform);
+		for (int i = 0; i < 10; i++)
+		{
+			GameObject row = Child(i.ToString(), rows.transform);
+			foreach (string n in new[] { "Score", "Date", "Time" }) Child(n, row.transform, typeof(Text));
+		}
+		panel.AddComponent<ScoreUI>().score_list_panel = rows;
+	}
+
+	static readonly string[] groups = { "Grp_Skin", "Grp_Hair", "Grp_Short", "Grp_T-Shirt" };
+	static readonly string[] categories = { "Skin", "Hair", "Short", "TShirt" };
+
+	/// <summary>The character dresser: tabs, item panels per gender, hair colours, the model "Ninos" and its camera.</summary>
+	static GameObject Customization(GameObject menu)
+	{
+		GameObject root = new GameObject("Customization", typeof(RectTransform));
+		GameObject canvas = Child("Canvas", root.transform);
+		GameObject tabs = Child("Main Customization Panel", canvas.transform);
+		var panels = new Dictionary<string, GameObject>();
+		foreach (string g in new[] { "Male", "Female" })
+		{
+			foreach (string cat in categories) panels[g + cat] = Child(g + "_" + cat + "_Customization_Panel", canvas.transform);
+			panels[g + "Color"] = Child(g + "_Hair_Color_Customization_Panel", canvas.transform);
+		}
+		var all = new List<Character_Customization>();
+		Func<Transform, int, int, string, Character_Customization> button = (parent, id, gender, name) =>
+		{
+			GameObject entry = Child(name ?? (id < 0 ? "Color " + parent.childCount : "Entry " + id), parent, typeof(Image));
+			Button b = Btn("Button", entry.transform, null);
+			Character_Customization cc = b.gameObject.AddComponent<Character_Customization>();
+			cc.id = id; cc.gender = gender;
+			b.onClick.AddListener(cc, "Clicked");
+			all.Add(cc);
+			return cc;
+		};
+		for (int t = 0; t < 4; t++) button(tabs.transform, t + 1, 0, categories[t] + " Tab");
+		Color32[] colors = { new Color32(22, 121, 159, 255), new Color32(60, 30, 10, 255), new Color32(230, 200, 90, 255), new Color32(20, 20, 20, 255) };
+		for (int gender = 0; gender < 2; gender++)
+		{
+			string g = gender == 0 ? "Male" : "Female";
+			for (int id = 11; id <= 14; id++) button(panels[g + "Skin"].transform, id, gender, null);
+			for (int id = 21; id <= 23; id++) button(panels[g + "Hair"].transform, id, gender, null);
+			for (int id = 31; id <= 33; id++) button(panels[g + "Short"].transform, id, gender, null);
+			for (int id = 41; id <= 43; id++) button(panels[g + "TShirt"].transform, id, gender, null);
+			foreach (Color32 col in colors) button(panels[g + "Color"].transform, -1, gender, null).GetComponent<Image>().color = col;
+			Character_Customization back = Btn("Back", panels[g + "Color"].transform, null).gameObject.AddComponent<Character_Customization>();
+			back.gender = gender;
+			back.GetComponent<Button>().onClick.AddListener(back, "Back");
+			all.Add(back);
+		}
+		Character_Customization done = Btn("Done", canvas.transform, null).gameObject.AddComponent<Character_Customization>();
+		done.GetComponent<Button>().onClick.AddListener(done, "Update_and_Back");
+		all.Add(done);
+		foreach (Character_Customization cc in all)
+		{
+			cc.Male_Skin_Customization_Panel = panels["MaleSkin"]; cc.Female_Skin_Customization_Panel = panels["FemaleSkin"];
+			cc.Male_Hair_Customization_Panel = panels["MaleHair"]; cc.Female_Hair_Customization_Panel = panels["FemaleHair"];
+			cc.Male_Short_Customization_Panel = panels["MaleShort"]; cc.Female_Short_Customization_Panel = panels["FemaleShort"];
+			cc.Male_TShirt_Customization_Panel = panels["MaleTShirt"]; cc.Female_TShirt_Customization_Panel = panels["FemaleTShirt"];
+			cc.Male_Hair_Color_Customization_Panel = panels["MaleColor"]; cc.Female_Hair_Color_Customization_Panel = panels["FemaleColor"];
+		}
+		foreach (KeyValuePair<string, GameObject> p in panels) p.Value.SetActive(p.Key.EndsWith("Skin"));
+
+		GameObject ninos = Ninos(root.transform);
+		ninos.AddComponent<Test>().ObjectToTest = ninos;
+		ninos.GetComponent<Test>().SpeedOfRotate = 0.5f;
+		Child("ScreenShot Camera", ninos.transform, typeof(Camera));
+		foreach (direction d in new[] { direction.LEFT, direction.RIGHT })
+		{
+			Character_Spin spin = Btn("Spin " + d, canvas.transform, null).gameObject.AddComponent<Character_Spin>();
+			spin.target = ninos; spin.Spinning_Direction = d;
+			spin.GetComponent<Button>().onClick.AddListener(() => spin.Spinning = !spin.Spinning);
+		}
+		Child("Rotate Area", canvas.transform, typeof(Image), typeof(Rotate_Character)).GetComponent<Rotate_Character>().target = ninos;
+		root.SetActive(false);
+		return root;
+	}
+
+	/// <summary>The child model: Grp_Skin, Grp_Hair, Grp_Short and Grp_T-Shirt hold Male_NN / Female_NN parts, one shown per group.</summary>
+	public static GameObject Ninos(Transform parent)
+	{
+		GameObject ninos = new GameObject("Ninos");
+		ninos.transform.SetParent(parent, false);
+		GameObject nino = new GameObject("Grp_Nino");
+		nino.transform.SetParent(ninos.transform, false);
+		int[][] ids = { new[] { 11, 12, 13, 14 }, new[] { 21, 22, 23 }, new[] { 31, 32, 33 }, new[] { 41, 42, 43 } };
+		for (int g = 0; g < 4; g++)
+		{
+			GameObject grp = new GameObject(groups[g]);
+			grp.transform.SetParent(nino.transform, false);
+			foreach (string gender in new[] { "Male_", "Female_" })
+				foreach (int id in ids[g])
+				{
+					GameObject part = new GameObject(gender + id, g == 1 ? typeof(SkinnedMeshRenderer) : typeof(MeshRenderer));
+					part.transform.SetParent(grp.transform, false);
+					if (g == 1) part.GetComponent<SkinnedMeshRenderer>().sharedMaterial = new Material("Hair");
+					if (g == 0)
+						foreach (string foot in new[] { "Pie_Largo_Izq", "Pie_Largo_Der", "Pie_Corto_Izq", "Pie_Corto_Der" })
+						{
+							GameObject f = new GameObject(foot, typeof(MeshRenderer));
+							f.transform.SetParent(part.transform, false);
+							f.SetActive(foot.Contains("Largo"));
+						}
+					part.SetActive(part.name == "Male_" + ids[g][0]);
+				}
+		}
+		return ninos;
 	}
 }

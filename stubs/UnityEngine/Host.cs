@@ -44,6 +44,9 @@ namespace UnityEngine
 		/// <summary>Messages passed to Debug.Log.</summary>
 		public static List<string> Log { get; } = new List<string>();
 
+		/// <summary>The live objects of the loaded scenes, for the host's own listing.</summary>
+		public static IEnumerable<GameObject> SceneObjects { get { return objects.Where(go => go && go.InScene).ToList(); } }
+
 		/// <summary>Forgets every object, scene, input and clock, as a fresh start of the engine.</summary>
 		public static void Reset()
 		{
