@@ -34,7 +34,8 @@ public static class Program
 		{
 			case "": return "";
 			case "help":
-				return "frames N | press KEY | hold KEY | release KEY | click PATH | drag FROM TO | type PATH TEXT | touch X Y PHASE | state | quit";
+				return "frames N | press KEY | hold KEY | release KEY | click PATH | drag FROM to TO | type PATH = TEXT | touch X Y PHASE"
+					+ " | swipe X1 Y1 X2 Y2 | platform WindowsPlayer|Android | state | quit";
 			case "frames":
 				int n = arg == "" ? 1 : int.Parse(arg);
 				for (int i = 0; i < n && !Host.QuitRequested; i++) Host.Frame();
@@ -78,6 +79,23 @@ public static class Program
 				Host.Frame();
 				result = "touched";
 				break;
+			case "swipe":
+				float[] v = arg.Split(' ').Select(x => float.TryParse(x, out float f) ? f : float.NaN).ToArray();
+				if (v.Length != 4 || v.Any(float.IsNaN)) return "error: usage swipe X1 Y1 X2 Y2";
+				foreach (Touch touch in new[] { new Touch { position = new Vector2(v[0], v[1]), phase = TouchPhase.Began },
+					new Touch { position = new Vector2(v[2], v[3]), deltaPosition = new Vector2(v[2] - v[0], v[3] - v[1]), phase = TouchPhase.Moved },
+					new Touch { position = new Vector2(v[2], v[3]), phase = TouchPhase.Ended } })
+				{
+					Host.SetTouches(touch);
+					Host.Frame();
+				}
+				result = "swiped";
+				break;
+			case "platform":
+				if (!Enum.TryParse(arg, true, out RuntimePlatform platform)) return "error: unknown platform " + arg;
+				Application.platform = platform;
+				result = "platform " + platform;
+				break;
 			case "state": result = State(); break;
 			default: return "error: unknown command " + w[0] + " (type help)";
 		}
@@ -104,11 +122,22 @@ public static class Program
 				+ "  hair colour: " + ch.hair_color.r + "," + ch.hair_color.g + "," + ch.hair_color.b + "  short feet: " + d.Short_Feet
 				+ "  portrait: " + (d.Character_Image == null ? "none" : d.Character_Image.Length + " bytes"));
 		}
-		foreach (string root in new[] { "Canvas", "Customization/Canvas" })
+		foreach (string root in new[] { "Canvas", "Customization/Canvas", "RaceUI" })
 		{
 			GameObject canvas = GameObject.Find(root);
 			if (canvas) s.Append("\nshown in " + root + ": " + string.Join(", ", Enumerable.Range(0, canvas.transform.childCount)
 				.Select(i => canvas.transform.GetChild(i).gameObject).Where(g => g.activeSelf).Select(g => g.name)));
+		}
+		if (PlayerManager.Instance)
+		{
+			PlayerManager p = PlayerManager.Instance;
+			s.Append("\nplayer state: " + p.State + "  lane x: " + p.transform.position.x.ToString("0.0") + " -> " + p.toTranslate
+				+ "  grounded: " + p.Grounded + "  lower: " + p.lower + "  power timer: " + p.PowerOff.ToString("0.00") + "/" + p.TimeToPowerOff);
+			s.Append("\nspeed: " + RaceManager.Instance.WorldSpeed.ToString("0.0000") + "  difficulty: " + RaceManager.Instance.Dificulty.ToString("0.0")
+				+ "  racing: " + RaceManager.Instance.StartRace + "  tunnel: " + RaceManager.Instance.Tunel + "  time scale: " + Time.timeScale);
+			s.Append("\nscore: " + Mathf.RoundToInt(DataManager.instance.current_score) + "  coins: " + DataManager.instance.money
+				+ "  curita price: " + DataManager.instance.current_MoneyCurita + "  quality: " + QualitySettings.GetQualityLevel()
+				+ "  blocks: " + Host.SceneObjects.Count(g => g.GetComponent<WorldBlock>()));
 		}
 		if (GameManager.Instance) s.Append("\nmusic: " + GameManager.Instance.BackGround + "  sfx: " + GameManager.Instance.SFX);
 		GameObject dialogs = GameObject.Find("Informations Dialogs");

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-public static class Scenes
+public static partial class Scenes
 {
 	static readonly List<GameObject> items = new List<GameObject>();
 	static readonly List<Material> materials = new List<Material>();
@@ -21,6 +21,7 @@ public static class Scenes
 		for (int i = 0; i < 6; i++) materials.Add(new Material("Upgrade Material " + i));
 		Host.RegisterScene("Logos", Logos);
 		Host.RegisterScene("Main UI", MainUI);
+		RegisterRace();
 	}
 
 	static Sprite Blank(string name) { return Sprite.Create(new Texture2D(1, 1, TextureFormat.ARGB32, false) { name = name }, new Rect(0, 0, 1, 1), new Vector2(0.5f, 0.5f)); }
