@@ -23,6 +23,8 @@ public static class Program
 		}
 	}
 
+	static Vector2 lastTouch;
+
 	/// <summary>Runs one command and returns what it prints.</summary>
 	public static string Run(string line)
 	{
@@ -75,7 +77,9 @@ public static class Program
 			case "touch":
 				string[] tp = arg.Split(' ');
 				if (tp.Length < 3 || !Enum.TryParse(tp[2], true, out TouchPhase phase)) return "error: usage touch X Y PHASE";
-				Host.SetTouches(new Touch { position = new Vector2(float.Parse(tp[0]), float.Parse(tp[1])), phase = phase });
+				Vector2 at = new Vector2(float.Parse(tp[0]), float.Parse(tp[1]));
+				Host.SetTouches(new Touch { position = at, deltaPosition = phase == TouchPhase.Began ? Vector2.zero : at - lastTouch, phase = phase });
+				lastTouch = at;
 				Host.Frame();
 				result = "touched";
 				break;

@@ -217,7 +217,6 @@ public static partial class Scenes
 
 		uim.DeadScreen = Child("DeadScreen", u, typeof(Image));
 		Transform d = uim.DeadScreen.transform;
-		Child("Record", d, typeof(Text), typeof(ScoreRecord)).GetComponent<ScoreRecord>().Texto = d.FindChild("Record").GetComponent<Text>();
 		GameObject rows = Child("Score List", d);
 		for (int i = 0; i < 10; i++)
 			foreach (string n in new[] { "Score", "Date", "Time" }) Child(n, (rows.transform.FindChild(i.ToString()) ?? Child(i.ToString(), rows.transform).transform), typeof(Text));

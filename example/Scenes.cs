@@ -209,6 +209,10 @@ public static partial class Scenes
 		sfx.GetComponent<Button>().onClick.AddListener(sfx, "Switch");
 
 		Child("Flecha", menu.transform, typeof(Image), typeof(flecha));
+		RAAnimationSelector idle = Child("Menu Cart", menu.transform, typeof(Animator), typeof(RAAnimationSelector)).GetComponent<RAAnimationSelector>();
+		idle.Character = idle.GetComponent<Animator>();
+		idle.ExtraCharacter = Child("Extra", idle.transform, typeof(Animator)).GetComponent<Animator>();
+		idle.TiempoEntreAnimaciones = 2;
 		Btn("Exit", menu.transform, () => DataManager.instance.CloseApp());
 		GameObject title2 = Child("Game Title", menu.transform, typeof(Text), typeof(Gradient));
 		title2.GetComponent<Text>().text = "Cart Runner";
@@ -259,20 +263,14 @@ public static partial class Scenes
 		}
 	}
 
-	/// <summary>The best scores: Rating's nine labels and ScoreUI's rows "0".."9".</summary>
+	/// <summary>The best scores: Rating's nine labels and ScoreRecord's new-record line.</summary>
 	static void Ranking(GameObject panel)
 	{
 		Rating rating = panel.AddComponent<Rating>();
 		rating.rating = new Text[9];
 		for (int i = 0; i < 9; i++) rating.rating[i] = Child("Rank " + (i + 1), panel.transform, typeof(Text)).GetComponent<Text>();
 		Btn("Rate", panel.transform, null).onClick.AddListener(rating, "click");
-		GameObject rows = Child("Score List", panel.transform);
-		for (int i = 0; i < 10; i++)
-		{
-			GameObject row = Child(i.ToString(), rows.transform);
-			foreach (string n in new[] { "Score", "Date", "Time" }) Child(n, row.transform, typeof(Text));
-		}
-		panel.AddComponent<ScoreUI>().score_list_panel = rows;
+		Child("Record", panel.transform, typeof(Text), typeof(ScoreRecord)).GetComponent<ScoreRecord>().Texto = panel.transform.FindChild("Record").GetComponent<Text>();
 	}
 
 	static readonly string[] groups = { "Grp_Skin", "Grp_Hair", "Grp_Short", "Grp_T-Shirt" };
@@ -338,6 +336,7 @@ public static partial class Scenes
 			Character_Spin spin = Btn("Spin " + d, canvas.transform, null).gameObject.AddComponent<Character_Spin>();
 			spin.target = ninos; spin.Spinning_Direction = d;
 			spin.GetComponent<Button>().onClick.AddListener(() => spin.Spinning = !spin.Spinning);
+			spin.transform.position = new Vector3(d == direction.LEFT ? -100 : 100, 0, 0);
 		}
 		Child("Rotate Area", canvas.transform, typeof(Image), typeof(Rotate_Character)).GetComponent<Rotate_Character>().target = ninos;
 		root.SetActive(false);
