@@ -8,7 +8,7 @@ public static partial class Scenes
 {
 	static readonly List<GameObject> items = new List<GameObject>();
 	static readonly List<Material> materials = new List<Material>();
-	public static readonly int[] Prices = { 10, 15, 20, 50, 10, 15, 25, 15, 20, 15, 30, 20, 30, 40 };
+	public static readonly int[] Prices = { 10, 15, 20, 50, 5, 15, 25, 15, 20, 15, 30, 20, 30, 40 };
 
 	/// <summary>Resets the host, makes the prefabs and registers the scenes.</summary>
 	public static void Register(string dataPath)
