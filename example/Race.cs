@@ -139,20 +139,20 @@ public static partial class Scenes
 		player.layer = 10;
 		player.transform.position = new Vector3(0, R + 5, 0);
 		player.GetComponent<BoxCollider>().size = new Vector3(6, 8, 6);
-		GameObject character = Child3("Character", Child3("Player grp", player.transform).transform, typeof(Animator), typeof(AnimationManager), typeof(PlayAnim));
+		GameObject character = Node("Character", Node("Player grp", player.transform).transform, typeof(Animator), typeof(AnimationManager), typeof(PlayAnim));
 		Ninos(character.transform);
-		GameObject upgrades = Child3("Upgrades", character.transform);
-		foreach (string n in new[] { "Aleron", "Asiento", "Defensa" }) Child3(n, upgrades.transform, typeof(MeshRenderer)).SetActive(false);
-		GameObject gomas = Child3("Gomas", upgrades.transform);
-		for (int i = 0; i < 4; i++) Child3("Goma " + i, gomas.transform, typeof(MeshRenderer));
+		GameObject upgrades = Node("Upgrades", character.transform);
+		foreach (string n in new[] { "Aleron", "Asiento", "Defensa" }) Node(n, upgrades.transform, typeof(MeshRenderer)).SetActive(false);
+		GameObject gomas = Node("Gomas", upgrades.transform);
+		for (int i = 0; i < 4; i++) Node("Goma " + i, gomas.transform, typeof(MeshRenderer));
 		gomas.SetActive(false);
 		AnimationManager anim = character.GetComponent<AnimationManager>();
-		anim.extraAnimator = Child3("Extra", character.transform, typeof(Animator)).GetComponent<Animator>();
-		anim.imanesAnimator = Child3("Imanes", character.transform, typeof(Animator)).GetComponent<Animator>();
-		anim.ParacaidasAnimator = Child3("Paracaidas Animator", character.transform, typeof(Animator)).GetComponent<Animator>();
+		anim.extraAnimator = Node("Extra", character.transform, typeof(Animator)).GetComponent<Animator>();
+		anim.imanesAnimator = Node("Imanes", character.transform, typeof(Animator)).GetComponent<Animator>();
+		anim.ParacaidasAnimator = Node("Paracaidas Animator", character.transform, typeof(Animator)).GetComponent<Animator>();
 		foreach (string n in new[] { "ExtraChivichana", "ExtraCharacter", "ImanIzq", "ImanDer", "Paracaidas" })
 		{
-			GameObject go = Child3(n, character.transform);
+			GameObject go = Node(n, character.transform);
 			go.SetActive(false);
 			typeof(AnimationManager).GetField(n).SetValue(anim, go);
 		}
@@ -161,12 +161,12 @@ public static partial class Scenes
 		pm.State = PlayerState.Stop;
 		pm.Force = 60;
 		pm.ForceType = ForceMode.Impulse;
-		pm.Casco = Child3("Casco", character.transform, typeof(MeshRenderer));
+		pm.Casco = Node("Casco", character.transform, typeof(MeshRenderer));
 		pm.Casco.SetActive(false);
-		GameObject trailer = Child3("Trailer", player.transform);
+		GameObject trailer = Node("Trailer", player.transform);
 		foreach (TriggerType t in new[] { TriggerType.triggerLF, TriggerType.triggerCenter, TriggerType.triggerRT })
 		{
-			GameObject part = Child3(t.ToString(), trailer.transform, typeof(BoxCollider), typeof(TrailerTrigger));
+			GameObject part = Node(t.ToString(), trailer.transform, typeof(BoxCollider), typeof(TrailerTrigger));
 			part.tag = "Trailer";
 			part.layer = 10;
 			part.transform.localPosition = new Vector3(t == TriggerType.triggerLF ? -12.5f : t == TriggerType.triggerRT ? 12.5f : 0, 0, 0);
@@ -194,17 +194,7 @@ public static partial class Scenes
 		RaceBtn("Pause", u, () => UIManager.Instance.Pause());
 
 		GameObject row = Child("Row", Child("Buttons Bar", u).transform);
-		for (int i = 0; i < 4; i++)
-		{
-			GameObject container = Child("Item Container " + i, row.transform, typeof(Image));
-			container.GetComponent<Image>().color = new Color32(240, 205, 150, 255);
-			GameObject empty = (GameObject)UnityEngine.Object.Instantiate(items[14]);
-			empty.name = "EmptyItem";
-			empty.transform.SetParent(container.transform, false);
-			empty.GetComponent<Items>().typeitem = typeItem.race;
-			empty.GetComponent<Items>().inv_id = i;
-			empty.GetComponent<Button>().interactable = false;
-		}
+		for (int i = 0; i < 4; i++) Slot(row.transform, "Item Container " + i, i, new Color32(240, 205, 150, 255), typeItem.race);
 
 		uim.PauseScreen = Child("PauseScreen", u, typeof(Image));
 		Transform p = uim.PauseScreen.transform;
@@ -234,12 +224,5 @@ public static partial class Scenes
 		RaceBtn("Pause", race.TutoScreen.transform, () => UIManager.Instance.TutoPause());
 		RaceBtn("Close", race.TutoScreen.transform, () => GameObject.Find("TutoScreen").SetActive(false));
 		race.TutoScreen.SetActive(false);
-	}
-
-	static GameObject Child3(string name, Transform parent, params Type[] components)
-	{
-		GameObject go = new GameObject(name, components);
-		go.transform.SetParent(parent, false);
-		return go;
 	}
 }

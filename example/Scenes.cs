@@ -40,10 +40,16 @@ public static partial class Scenes
 		return go;
 	}
 
+	/// <summary>A UI child: a RectTransform with the given components.</summary>
 	public static GameObject Child(string name, Transform parent, params Type[] components)
 	{
-		var list = new List<Type>(components) { typeof(RectTransform) };
-		GameObject go = new GameObject(name, list.ToArray());
+		return Node(name, parent, new List<Type>(components) { typeof(RectTransform) }.ToArray());
+	}
+
+	/// <summary>A scene child with the given components, placed in its parent's space.</summary>
+	static GameObject Node(string name, Transform parent, params Type[] components)
+	{
+		GameObject go = new GameObject(name, components);
 		go.transform.SetParent(parent, false);
 		return go;
 	}
@@ -55,12 +61,7 @@ public static partial class Scenes
 		return b;
 	}
 
-	static AudioSource Audio(string name, Transform parent)
-	{
-		GameObject go = new GameObject(name, typeof(AudioSource));
-		go.transform.SetParent(parent, false);
-		return go.GetComponent<AudioSource>();
-	}
+	static AudioSource Audio(string name, Transform parent) { return Node(name, parent, typeof(AudioSource)).GetComponent<AudioSource>(); }
 
 	static void Logos()
 	{
@@ -87,16 +88,33 @@ public static partial class Scenes
 		UnityEngine.Object.DontDestroyOnLoad(am);
 	}
 
-	static void Slot(Transform parent, string name, int invId, Color32 tint)
+	/// <summary>A tinted slot holding an empty item of the given type; race-linked and race slots start not interactable.</summary>
+	static void Slot(Transform parent, string name, int invId, Color32 tint, typeItem type = typeItem.inventory)
 	{
 		GameObject slot = Child(name, parent, typeof(Image));
 		slot.GetComponent<Image>().color = tint;
 		GameObject empty = (GameObject)UnityEngine.Object.Instantiate(items[14]);
 		empty.name = "EmptyItem";
 		empty.transform.SetParent(slot.transform, false);
-		empty.GetComponent<Items>().typeitem = typeItem.inventory;
+		empty.GetComponent<Items>().typeitem = type;
 		empty.GetComponent<Items>().inv_id = invId;
-		empty.GetComponent<Button>().interactable = invId < 12;
+		empty.GetComponent<Button>().interactable = type == typeItem.inventory && invId < 12;
+	}
+
+	/// <summary>A store or upgrade entry: a locked Items button with its Description texts, clicked through Items.Clicked.</summary>
+	static Items ShopItem(Transform parent, string name, typeItem type, int id, int value, string spanish, string english)
+	{
+		GameObject go = Child(name, parent, typeof(Image), typeof(Button), typeof(Items), typeof(Description));
+		go.GetComponent<Button>().interactable = false;
+		Items it = go.GetComponent<Items>();
+		it.typeitem = type; it.id = id; it.value = value;
+		Description d = go.GetComponent<Description>();
+		d.description = Child("Description", go.transform, typeof(Text)).GetComponent<Text>();
+		d.price = Child("Price", go.transform, typeof(Text)).GetComponent<Text>();
+		d.item_lock_Spanish = "Bloqueado"; d.item_lock_English = "Locked";
+		d.item_unlock_Spanish = spanish + id; d.item_unlock_English = english + id;
+		go.GetComponent<Button>().onClick.AddListener(it, "Clicked");
+		return it;
 	}
 
 	/// <summary>A menu button that hides one object and shows another, through Creditos.Action.</summary>
@@ -137,31 +155,13 @@ public static partial class Scenes
 		GameObject store = Panel("Store Panel", c, menu, null);
 		for (int id = 0; id < 14; id++)
 		{
-			GameObject s = Child("Store Item " + id, store.transform, typeof(Image), typeof(Button), typeof(Items), typeof(Description));
-			s.GetComponent<Button>().interactable = false;
-			Items it = s.GetComponent<Items>();
-			it.typeitem = typeItem.store; it.id = id; it.value = Prices[id];
-			Description d = s.GetComponent<Description>();
-			d.description = Child("Description", s.transform, typeof(Text)).GetComponent<Text>();
-			d.price = Child("Price", s.transform, typeof(Text)).GetComponent<Text>();
-			d.item_lock_Spanish = "Bloqueado"; d.item_lock_English = "Locked";
-			d.item_unlock_Spanish = "Objeto " + id; d.item_unlock_English = "Item " + id;
-			s.GetComponent<Button>().onClick.AddListener(it, "Clicked");
+			ShopItem(store.transform, "Store Item " + id, typeItem.store, id, Prices[id], "Objeto ", "Item ");
 		}
 		// Upgrades: 0..3 cart pieces, 4..9 materials 0..5.
 		GameObject upgrades = Panel("Upgrades Panel", c, menu, null);
 		for (int id = 0; id < 10; id++)
 		{
-			GameObject u = Child("Upgrade " + id, upgrades.transform, typeof(Image), typeof(Button), typeof(Items), typeof(Description));
-			u.GetComponent<Button>().interactable = false;
-			Items it = u.GetComponent<Items>();
-			it.typeitem = typeItem.upgrade; it.id = id; it.value = id < 4 ? 30 : 20; it.inv_id = id < 4 ? id : id - 4;
-			Description d = u.GetComponent<Description>();
-			d.description = Child("Description", u.transform, typeof(Text)).GetComponent<Text>();
-			d.price = Child("Price", u.transform, typeof(Text)).GetComponent<Text>();
-			d.item_lock_Spanish = "Bloqueado"; d.item_lock_English = "Locked";
-			d.item_unlock_Spanish = "Mejora " + id; d.item_unlock_English = "Upgrade " + id;
-			u.GetComponent<Button>().onClick.AddListener(it, "Clicked");
+			ShopItem(upgrades.transform, "Upgrade " + id, typeItem.upgrade, id, id < 4 ? 30 : 20, "Mejora ", "Upgrade ").inv_id = id < 4 ? id : id - 4;
 		}
 		// Inventory: 12 bag slots and the race row (slots 12..15).
 		GameObject inventory = Panel("Inventory Panel", c, menu, null);
@@ -346,27 +346,21 @@ public static partial class Scenes
 	/// <summary>The child model: Grp_Skin, Grp_Hair, Grp_Short and Grp_T-Shirt hold Male_NN / Female_NN parts, one shown per group.</summary>
 	public static GameObject Ninos(Transform parent)
 	{
-		GameObject ninos = new GameObject("Ninos");
-		ninos.transform.SetParent(parent, false);
-		GameObject nino = new GameObject("Grp_Nino");
-		nino.transform.SetParent(ninos.transform, false);
+		GameObject ninos = Node("Ninos", parent);
+		GameObject nino = Node("Grp_Nino", ninos.transform);
 		int[][] ids = { new[] { 11, 12, 13, 14 }, new[] { 21, 22, 23 }, new[] { 31, 32, 33 }, new[] { 41, 42, 43 } };
 		for (int g = 0; g < 4; g++)
 		{
-			GameObject grp = new GameObject(groups[g]);
-			grp.transform.SetParent(nino.transform, false);
+			GameObject grp = Node(groups[g], nino.transform);
 			foreach (string gender in new[] { "Male_", "Female_" })
 				foreach (int id in ids[g])
 				{
-					GameObject part = new GameObject(gender + id, g == 1 ? typeof(SkinnedMeshRenderer) : typeof(MeshRenderer));
-					part.transform.SetParent(grp.transform, false);
+					GameObject part = Node(gender + id, grp.transform, g == 1 ? typeof(SkinnedMeshRenderer) : typeof(MeshRenderer));
 					if (g == 1) part.GetComponent<SkinnedMeshRenderer>().sharedMaterial = new Material("Hair");
 					if (g == 0)
 						foreach (string foot in new[] { "Pie_Largo_Izq", "Pie_Largo_Der", "Pie_Corto_Izq", "Pie_Corto_Der" })
 						{
-							GameObject f = new GameObject(foot, typeof(MeshRenderer));
-							f.transform.SetParent(part.transform, false);
-							f.SetActive(foot.Contains("Largo"));
+							Node(foot, part.transform, typeof(MeshRenderer)).SetActive(foot.Contains("Largo"));
 						}
 					part.SetActive(part.name == "Male_" + ids[g][0]);
 				}

@@ -144,8 +144,6 @@ namespace UnityEngine
 		}
 
 		public void Apply() { }
-
-		public Color32 GetPixel32(int x, int y) { return pixels[y * width + x]; }
 	}
 
 	public sealed class RenderTexture : Texture
