@@ -186,12 +186,15 @@ public class MenuTests
 	{
 		Game.Start();
 		Game.Run("click Main Menu/Profile Button");
+		Game.Run("frames 1");
+		Assert.StartsWith("bienvenido, ", GameObject.Find("Profile Panel/Welcome Text").GetComponent<Text>().text);
 		Game.Run("click Profile Panel/Language");
 		Game.Run("type Profile Panel/Player Name = Ana");
+		Game.Run("frames 1");
+		Assert.Equal("welcome, Ana", GameObject.Find("Profile Panel/Welcome Text").GetComponent<Text>().text);
 		Assert.Equal(1, DataManager.instance.Language);
 		Assert.Equal("Profile", GameObject.Find("Profile Panel/Title").GetComponent<Text>().text);
 		Assert.Equal("Ana", DataManager.instance.Player_Name);
-		Assert.Contains("Ana", GameObject.Find("Profile Panel/Welcome Text").GetComponent<Text>().text);
 		Assert.Empty(Host.Errors);
 	}
 
