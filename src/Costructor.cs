@@ -105,7 +105,7 @@ public class Costructor : MonoBehaviour {
 		block = (GameObject)Instantiate(Blocks[index],Blocks[index].transform.position,Blocks[index].transform.rotation);
 		// The new piece's x angle is the current block's present x angle minus 22.5 degrees, so it
 		// keeps pace with the rotating track.
-		block.transform.Rotate(new Vector3(CurrentBlock.transform.rotation.eulerAngles.x-22.5f,0,0));
+		block.transform.rotation *= CurrentBlock.transform.rotation * Quaternion.Euler(-22.5f,0,0);
 	}
 
 	void CreateSpecial()
@@ -114,6 +114,6 @@ public class Costructor : MonoBehaviour {
 		// windows of the array.
 		RaceManager.Instance.Dificulty = dif2;
 		block = (GameObject)Instantiate(specialBlock,specialBlock.transform.position,specialBlock.transform.rotation);
-		block.transform.Rotate(new Vector3(CurrentBlock.transform.rotation.eulerAngles.x-22.5f,0,0));
+		block.transform.rotation *= CurrentBlock.transform.rotation * Quaternion.Euler(-22.5f,0,0);
 	}
 }

@@ -21,7 +21,7 @@ public class Creditos : MonoBehaviour {
 			{
 				// Each time the panel opens, the credits text goes back to its start height so the
 				// scroll begins again from the bottom.
-				CreditosText.transform.position = new Vector2(transform.position.x, -1032);
+				CreditosText.transform.position = new Vector2(CreditosText.transform.position.x, -1032);
 			}
 		}
 	}

@@ -87,8 +87,7 @@ public class DataManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Resets profile, appearance, money and progress. Every list is rebuilt except
-    /// inventory_id_cant, which is appended to, so it must already exist.
+    /// Resets profile, appearance, money and progress. Every list is rebuilt.
     /// </summary>
     public void DefaultConfiguration()
     {
@@ -115,6 +114,7 @@ public class DataManager : MonoBehaviour {
 
         store_items_status = new List<bool>();
         inventory_id = new List<int>();
+        inventory_id_cant = new List<int>();
         race_slots_status = new List<bool>();
         race_id = new List<int>();
         upgrade_status = new List<int>(10);
@@ -425,7 +425,7 @@ public class DataManager : MonoBehaviour {
         //verifico si no hay mas elementos del mismo tipo que el que busco dentro del inventario
         for (int i = 0; i < inventory_id.Count - 4; i++)
         {
-            if (inventory_id[i] == item.id && inventory_id[i] != (int)item_state.empty)
+            if (inventory_id[i] == item.id && inventory_id[i] != (int)item_state.empty && i != item.inv_id)
             {
                 h = i;
                 f = false;
@@ -444,6 +444,7 @@ public class DataManager : MonoBehaviour {
                 inventory_id_cant[pos] += 1;
 
                 inventory_id[item.inv_id] = (int)item_state.empty;
+                inventory_id_cant[item.inv_id] = 0;
             }
 
             else if (inventory_id_cant[pos] == 1) //si el espacio de destino no esta vacio y tiene un solo item

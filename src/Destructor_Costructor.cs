@@ -1,8 +1,8 @@
 /*
  * A trigger volume. As a Destructor, it destroys the Activator root of anything that leaves it,
- * unless that object is tagged "NoDestruir". As a Constructor, it activates the first Activator
- * under the first object that enters, and it does this only once in its lifetime because canCreate
- * latches.
+ * unless that object is tagged "NoDestruir". As a Constructor, it activates the first Activator,
+ * active or not, under the first entering object that has one, and it does this only once in its
+ * lifetime because canCreate latches.
  */
 using UnityEngine;
 
@@ -25,9 +25,9 @@ public class Destructor_Costructor : MonoBehaviour
     
     private void OnTriggerEnter(Collider other)
     {
-		if(Type == TypeConst.Constructor && canCreate)
+		if(Type == TypeConst.Constructor && canCreate && other.gameObject.GetComponentInChildren<Activator>(true) != null)
         {
-			other.gameObject.GetComponentInChildren<Activator>().gameObject.SetActive(true);
+			other.gameObject.GetComponentInChildren<Activator>(true).gameObject.SetActive(true);
 			canCreate = false;
         }
     }

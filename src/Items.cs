@@ -384,8 +384,8 @@ public class Items : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHan
             else
             {
                 // click_count belongs to each slot, so it is set here only on a slot clicked
-                // within the last 0.5 s, such as the selected slot clicked twice.
-                if (click_count > 0)
+                // within the last 0.5 s; a double click is the selected slot clicked twice.
+                if (click_count > 0 && DataManager.instance.Selected_Inventory_Item == gameObject)
                 {
                     time_next_click = 0f;
                     click_count = 0;

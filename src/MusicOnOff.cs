@@ -13,6 +13,7 @@ public class MusicOnOff : MonoBehaviour {
 	void Start() {
 		// The delayed load reads GameManager's setting 0.2 s after Start; Switch then flips the
 		// sprite first and the setting after it.
+		imagen = GetComponent<Image>();
 		Invoke("load",.2f);
 	}
 

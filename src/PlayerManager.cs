@@ -651,9 +651,10 @@ public class PlayerManager : MonoBehaviour
 
                         break;
 
-                    // Ending the touch re-arms the swipe but clears inMoved, so the lift itself
-                    // queues nothing.
+                    // Ending or cancelling the touch re-arms the swipe but clears inMoved, so the
+                    // lift itself queues nothing.
                     case TouchPhase.Ended:
+                    case TouchPhase.Canceled:
                         directionChosen = true;
                         inMoved = false;
                         break;
@@ -1288,9 +1289,9 @@ public class PlayerManager : MonoBehaviour
                     distanceToRight = hitleft.distance;
                 }
 
-                // distanceToRight is never negative here, so this branch always sets the target to
-                // the centre lane, including right after a kill.
-                if (distanceToRight >= 0)
+                // Returning to the centre is skipped while Selected_Curita is set, which includes
+                // the moment of a kill made just above.
+                if (distanceToRight >= 0 && !UIManager.Instance.Selected_Curita)
                 {
                     Instance.toTranslate = 0;
                 }
@@ -1364,7 +1365,7 @@ public class PlayerManager : MonoBehaviour
     {
         // Invoked one second after tryCrouch starts a crouch. It brings numbersCrouch back to 0
         // and allows the next crouch.
-        numbersCrouch -= 1;
+        numbersCrouch = 0;
         canCrouch = true;
     }
 

@@ -1,6 +1,6 @@
 /*
- * Fills the first nine Text fields with the rounded scores from score_list, so both need at least
- * nine entries.
+ * Fills the first nine Text fields with the rounded scores from score_list, as far as the list
+ * goes.
  */
 using UnityEngine;
 
@@ -12,7 +12,7 @@ public class Rating : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-				for (int a = 0; a < 9; a++) 
+				for (int a = 0; a < 9 && a < DataManager.instance.score_list.Count; a++) 
 				{
 						rating [a].text = Mathf.RoundToInt (DataManager.instance.score_list [a].score).ToString ();
 				}

@@ -13,6 +13,7 @@ public class SFXOnOff : MonoBehaviour {
 	void Start() {
 		// The delayed load reads GameManager's SFX flag 0.2 s after Start; Switch then flips the
 		// sprite first and the flag after it.
+		imagen = GetComponent<Image>();
 		Invoke("load",.2f);
 	}
 	

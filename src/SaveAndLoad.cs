@@ -76,14 +76,15 @@ public class SaveAndLoad : MonoBehaviour
 	{
         
 		if (File.Exists (rutaArchivo)) {
-			file = File.Open (rutaArchivo,FileMode.Open);
-			// Deserializing goes through SaveDataBinder, so a file naming a rejected type throws
-			// SerializationException here instead of loading.
-			info = formato.Deserialize (file) as InfoToSave;
-			// FillLoad hands the loaded lists themselves to DataManager, so both refer to the same
-			// list objects until the next Load.
-			FillLoad ();
-			file.Close ();
+			using (file = File.Open (rutaArchivo,FileMode.Open)) {
+				// Deserializing goes through SaveDataBinder, so a file naming a rejected type throws
+				// SerializationException here instead of loading, and the file is closed all the same.
+				info = formato.Deserialize (file) as InfoToSave;
+				// FillLoad hands the loaded lists themselves to DataManager, so both refer to the same
+				// list objects until the next Load.
+				FillLoad ();
+				file.Close ();
+			}
 		}
 
 	}

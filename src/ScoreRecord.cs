@@ -1,7 +1,7 @@
 /*
  * Shows a new-record message with the rounded current score, in Spanish when Language is 0 and in
- * English otherwise, only when the current score beats score_list[0]. Otherwise the text is left
- * empty.
+ * English otherwise, only when the current score beats score_list[0]. Otherwise, and while the list
+ * is empty, the text is left empty.
  */
 using UnityEngine;
 
@@ -12,7 +12,7 @@ public class ScoreRecord : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		if (DataManager.instance.current_score > DataManager.instance.score_list[0].score) 
+		if (DataManager.instance.score_list.Count != 0 && DataManager.instance.current_score > DataManager.instance.score_list[0].score) 
 		{
 			if(DataManager.instance.Language == 0)
 			{

@@ -12,7 +12,7 @@ public class WorldBlock : MonoBehaviour {
 	{
 		if(RaceManager.Instance.StartRace && Time.timeScale > 0 && RaceManager.Instance.canRotate)
 		{
-			transform.rotation = Quaternion.Euler(new Vector3(transform.rotation.eulerAngles.x + (Time.deltaTime * 60.36f * RaceManager.Instance.WorldSpeed),0,0));
+			transform.Rotate(new Vector3(Time.deltaTime * 60.36f * RaceManager.Instance.WorldSpeed,0,0));
 		}
 	}
 }

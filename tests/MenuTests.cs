@@ -55,6 +55,11 @@ public class MenuTests
 		Game.Run("press F9");
 		Assert.Contains(Host.Errors, e => e.Contains("SerializationException"));
 		Assert.Equal(7, DataManager.instance.money);
+		Game.Run("press F5");
+		DataManager.instance.money = 0;
+		Game.Run("press F9");
+		Assert.Equal(7, DataManager.instance.money);
+		Assert.DoesNotContain(Host.Errors, e => e.Contains("IOException"));
 	}
 
 	static void OpenStore(int money)
@@ -81,6 +86,8 @@ public class MenuTests
 		Assert.Equal(2, DataManager.instance.inventory_id_cant[0]);
 		Assert.False(Game.Shown("Informations Dialogs/Money"));
 		Assert.Equal("5", GameObject.Find("Canvas/Money/Text").GetComponent<Text>().text);
+		DataManager.instance.DefaultConfiguration();
+		Assert.Equal(new int[16], DataManager.instance.inventory_id_cant);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -220,7 +227,10 @@ public class MenuTests
 		Assert.Equal(new byte[] { 137, 80, 78, 71 }, DataManager.instance.Character_Image.Take(4));
 		Game.Start(dir);
 		Game.Run("click Main Menu/Profile Button");
-		Assert.Equal(256, GameObject.Find("Character_Image").GetComponent<Image>().sprite.texture.width);
+		Sprite portrait = GameObject.Find("Character_Image").GetComponent<Image>().sprite;
+		Assert.Equal(256, portrait.texture.width);
+		Game.Run("frames 1");
+		Assert.True(portrait == null && portrait.texture == null);
 		Assert.True(DataManager.instance.Short_Feet);
 		Assert.Empty(Host.Errors);
 	}
@@ -229,6 +239,9 @@ public class MenuTests
 	public void CreditsRollAndExtrasOpenOneAtATime()
 	{
 		Game.Start();
+		Game.Run("click Main Menu/Ranking Button");
+		Assert.Equal("", GameObject.Find("Ranking Panel/Record").GetComponent<Text>().text);
+		Game.Run("click Ranking Panel/Back");
 		Game.Run("click Main Menu/Credits Button");
 		Game.Run("frames 60");
 		Assert.InRange(GameObject.Find("Credits Text").transform.position.y, -1032 + 50, -1032 + 70);

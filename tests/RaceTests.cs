@@ -63,6 +63,12 @@ public class RaceTests
 		Game.Run("frames 5");
 		Assert.True(p.lower);
 		Assert.Equal(Vector3.down * 700, Physics.gravity);
+		Game.Run("press DownArrow");
+		Game.Run("frames 130");
+		Assert.False(p.lower);
+		Game.Run("press DownArrow");
+		Game.Run("frames 5");
+		Assert.True(p.lower);
 		Game.Run("platform Android");
 		Game.Run("swipe 100 300 400 310");
 		Game.Run("frames 5");
@@ -93,6 +99,9 @@ public class RaceTests
 		Assert.Equal("Main UI", Application.loadedLevelName);
 		Assert.Equal(new[] { Mathf.RoundToInt(score), 12 }, DataManager.instance.score_list.Select(x => Mathf.RoundToInt(x.score)));
 		Assert.Equal(0, DataManager.instance.current_score);
+		Game.Run("click Main Menu/Ranking Button");
+		Assert.Equal("12", GameObject.Find("Ranking Panel/Rank 2").GetComponent<Text>().text);
+		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
@@ -204,6 +213,16 @@ public class RaceTests
 		Assert.False(Game.Shown("Initial Block"));
 		Assert.InRange(Host.SceneObjects.Count(g => g.GetComponent<WorldBlock>()), 1, 3);
 		Assert.True(RaceManager.Instance.WorldSpeed > 0.06f);
+		GameObject tilted = BlockAt(0, -89);
+		Game.Run("frames 120");
+		Assert.Equal(180, tilted.transform.eulerAngles.y, 1);
+		float angle = 180 - tilted.transform.eulerAngles.x;
+		Assert.InRange(angle, 92, 110);
+		var before = Host.SceneObjects.Where(g => g.GetComponent<WorldBlock>()).ToList();
+		tilted.GetComponentInChildren<Costructor>().Invoke("CreateBlock", 0);
+		Game.Run("frames 1");
+		GameObject built = Host.SceneObjects.Single(g => g.GetComponent<WorldBlock>() && !before.Contains(g));
+		Assert.InRange(built.transform.eulerAngles.x, angle - 23.5f, angle - 21.5f);
 		FramesUntil(() => DataManager.instance.Quality == 4, 300);
 		RaceManager.Instance.Dificulty = 130;
 		FramesUntil(() => Game.Shown("Special Level(Clone)"));

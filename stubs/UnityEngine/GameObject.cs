@@ -88,20 +88,20 @@ namespace UnityEngine
 
 		public T[] GetComponents<T>() { return Live.OfType<T>().ToArray(); }
 
-		public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
+		public T GetComponentInChildren<T>(bool includeInactive = false) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
 
-		public T[] GetComponentsInChildren<T>()
+		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
 		{
 			var found = new List<T>();
-			CollectChildren(this, found);
+			CollectChildren(this, found, includeInactive);
 			return found.ToArray();
 		}
 
-		static void CollectChildren<T>(GameObject go, List<T> found)
+		static void CollectChildren<T>(GameObject go, List<T> found, bool includeInactive)
 		{
-			if (!go.activeInHierarchy) return;
+			if (!includeInactive && !go.activeInHierarchy) return;
 			found.AddRange(go.GetComponents<T>());
-			for (int i = 0; i < go.transform.childCount; i++) CollectChildren(go.transform.GetChild(i).gameObject, found);
+			for (int i = 0; i < go.transform.childCount; i++) CollectChildren(go.transform.GetChild(i).gameObject, found, includeInactive);
 		}
 
 		public T GetComponentInParent<T>()
