@@ -83,7 +83,6 @@ public class SaveAndLoad : MonoBehaviour
 				// FillLoad hands the loaded lists themselves to DataManager, so both refer to the same
 				// list objects until the next Load.
 				FillLoad ();
-				file.Close ();
 			}
 		}
 
