@@ -307,14 +307,14 @@ public class Items : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHan
             {
                 // Dims the slot to alpha 100 while powers are off and restores 255 afterwards,
                 // keeping the colour channels. This runs for locked slots too.
-                Color32 alpha = GetComponent<Button>().image.color;
-                GetComponent<Button>().image.color = new Color32((byte)alpha.r, (byte)alpha.g, (byte)alpha.b, 100);
+                Color32 color = GetComponent<Button>().image.color;
+                GetComponent<Button>().image.color = new Color32(color.r, color.g, color.b, 100);
                 can_use_items = false;
             }
             else
             {
-                Color32 alpha = GetComponent<Button>().image.color;
-                GetComponent<Button>().image.color = new Color32((byte)alpha.r, (byte)alpha.g, (byte)alpha.b, 255);
+                Color32 color = GetComponent<Button>().image.color;
+                GetComponent<Button>().image.color = new Color32(color.r, color.g, color.b, 255);
                 can_use_items = true;
             }
 

@@ -23,7 +23,7 @@ public class scoreLb : MonoBehaviour {
 		{
 			if(TypeOfLabel == LabelType.Curita)
 			{
-				UIText.text = Mathf.RoundToInt((float)DataManager.instance.current_MoneyCurita).ToString();
+				UIText.text = Mathf.RoundToInt(DataManager.instance.current_MoneyCurita).ToString();
 			}
 			else if(TypeOfLabel == LabelType.ActualScore)
 			{
