@@ -181,14 +181,14 @@ public class DataManager : MonoBehaviour {
     /// </summary>
     public int addInventoryItem(Items item)
     {
-        int x = 0;
+        int occupied_slots = 0;
 
         if (money >= item.value)
         {
             // Id 3 buys a race slot rather than an item and opens the first closed one.
             if (item.id == 3)
             {
-                bool c = true;
+                bool all_slots_open = true;
 
                 for (int i = 0; i < race_slots_status.Count; i++)
                 {
@@ -196,20 +196,20 @@ public class DataManager : MonoBehaviour {
                     {
                         race_slots_status[i] = true;
                         money -= item.value;
-                        c = false; 
+                        all_slots_open = false; 
                         break;
                     }
                 }
 
-                if (c)
+                if (all_slots_open)
                 {
                     return -2;
                 }
             }
             else
             {
-                bool f = true;
-                int h = 0;
+                bool not_found = true;
+                int found_slot = 0;
 
                 // Only the first Count-4 slots (12) are searched, so the race-linked tail slots
                 // never receive purchases.
@@ -217,14 +217,14 @@ public class DataManager : MonoBehaviour {
                 {
                     if (inventory_id[i] == item.id)
                     {
-                        h = i;
-                        f = false;
+                        found_slot = i;
+                        not_found = false;
                         break;
 
                     }
                 }
 
-                if (f)
+                if (not_found)
                 {
                     for (int i = 0; i < inventory_id.Count - 4; i++)
                     {
@@ -235,19 +235,19 @@ public class DataManager : MonoBehaviour {
                             inventory_id_cant[i] += 1;
                             break;
                         }
-                        x++;
+                        occupied_slots++;
                     }
                 }
                 else
                 {
                     money -= item.value;
-                    inventory_id_cant[h] += 1;
+                    inventory_id_cant[found_slot] += 1;
                 }
             }
 
-            // x reaches 12 only when every ordinary slot was scanned without finding a free one.
-            // It stays 0 when stacking or buying a race slot.
-            if (x == inventory_id.Count-4)
+            // occupied_slots reaches 12 only when every ordinary slot was scanned without finding a
+            // free one. It stays 0 when stacking or buying a race slot.
+            if (occupied_slots == inventory_id.Count-4)
                 return -1;
         }
         else
@@ -419,23 +419,23 @@ public class DataManager : MonoBehaviour {
     /// </summary>
     public void Move_Items_On_Inventory(Items item, int pos, bool direction)
     {
-        bool f = true;
-        int h = 0;
+        bool not_found = true;
+        int found_slot = 0;
         
         //verifico si no hay mas elementos del mismo tipo que el que busco dentro del inventario
         for (int i = 0; i < inventory_id.Count - 4; i++)
         {
             if (inventory_id[i] == item.id && inventory_id[i] != (int)item_state.empty && i != item.inv_id)
             {
-                h = i;
-                f = false;
+                found_slot = i;
+                not_found = false;
                 break;
 
             }
         }
 
         //...en el caso de que no exista el mismo elemento dentro, ejecuto el codigo
-        if (f)
+        if (not_found)
         {
             if (inventory_id[pos] == (int)item_state.empty) //si el espacio de destino esta vacio
             {
@@ -510,9 +510,9 @@ public class DataManager : MonoBehaviour {
         }
         else //...en el caso de que si exista elemento dentro
         {
-            // The moved item joins the matching stack at h, and its source slot is cleared to
-            // empty with count 0.
-            inventory_id_cant[h] += 1;
+            // The moved item joins the matching stack at found_slot, and its source slot is cleared
+            // to empty with count 0.
+            inventory_id_cant[found_slot] += 1;
             inventory_id[item.inv_id] = (int)item_state.empty;
             inventory_id_cant[item.inv_id] = 0;
 

@@ -994,18 +994,18 @@ public class Items : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHan
         {
             this.gameObject.GetComponentsInParent<Image>()[1].color = inventory_item_normal;
 
-            // isNew turns true when the same id is already in the race row, which blocks the move.
-            // isFull counts empty entries whose race slot is unlocked, with 4 - Count + i mapping
-            // entries to slots 0 to 3; e.g. Count 12 and i 9 give slot 1.
-            bool isNew = false;
-            int isFull = 0;
+            // alreadyThere turns true when the same id is already in the race row, which blocks the
+            // move. freeSlot counts empty entries whose race slot is unlocked, with 4 - Count + i
+            // mapping entries to slots 0 to 3; e.g. Count 12 and i 9 give slot 1.
+            bool alreadyThere = false;
+            int freeSlot = 0;
             //Verify if the items has in the option
             for (int i = DataManager.instance.inventory_id.Count - 4; i < DataManager.instance.inventory_id.Count; i++)
             {
                 //if I have one item with the same id
                 if (DataManager.instance.inventory_id[i] == this.id)
                 {
-                    isNew = true;
+                    alreadyThere = true;
                     break;
                 }
                 else
@@ -1014,27 +1014,27 @@ public class Items : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHan
                     if (DataManager.instance.inventory_id[i] == -1 && DataManager.instance.race_slots_status[4 - DataManager.instance.inventory_id.Count + i])
                     {
                         //Verify free slots
-                        isFull++;
+                        freeSlot++;
                     }
                 }
             }
 
             //If isn't a new item in the race row and have a free slot
-            if (!isNew && isFull > 0)
+            if (!alreadyThere && freeSlot > 0)
             {
                 //Get the free slot and put the item in there
                 for(int i = DataManager.instance.inventory_id.Count - 4; i < DataManager.instance.inventory_id.Count; i++)
                 {
-                    // Takes the first empty entry in the row, reusing isFull to hold its index.
+                    // Takes the first empty entry in the row, reusing freeSlot to hold its index.
                     if (DataManager.instance.inventory_id[i] == -1)
                     {
-                        isFull = i;
+                        freeSlot = i;
                         break;
                     }
                 }
 
                 //Copy itens
-                DataManager.instance.inventory_id[isFull] = this.id;
+                DataManager.instance.inventory_id[freeSlot] = this.id;
                 // One unit leaves the bag stack. A stack of 2 drops to 1 and stays; a stack of 1
                 // drops to 0 and its bag entry is cleared.
                 DataManager.instance.inventory_id_cant[inv_id]--;
@@ -1051,17 +1051,17 @@ public class Items : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHan
         {
             //Is a inventory slot that i'm fill with the item
             DataManager.instance.Selected_Inventory_Item.GetComponentsInParent<Image>()[1].color = inventory_race_item_normal;
-            // Here isNew means the id already has a bag stack at index. isFull counts empty bag
-            // slots met before such a stack is found.
-            bool isNew = false;
-            int isFull = 0;
+            // Here alreadyThere means the id already has a bag stack at index. freeSlot counts empty
+            // bag slots met before such a stack is found.
+            bool alreadyThere = false;
+            int freeSlot = 0;
             int index = 0;
             for (int i = 0; i <= (DataManager.instance.Inventory_Length - 1); i++)
             {
                 //Verify if the actual item in inventory is the same item in the race
                 if (DataManager.instance.inventory_id[i] == this.id)
                 {
-                    isNew = true;
+                    alreadyThere = true;
                     index = i;
                     break;
                 }
@@ -1070,19 +1070,19 @@ public class Items : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHan
                     //If isnt a same item, verify if the position is free
                     if (DataManager.instance.inventory_id[i] == -1)
                     {
-                        isFull++;
+                        freeSlot++;
                     }
                 }
             }
 
             //If the item is already in the inventory add to it, otherwise use a free slot
-            if(isNew)
+            if(alreadyThere)
             {
                 // Merge into the existing stack and clear the race-row entry.
                 DataManager.instance.inventory_id_cant[index]++;
                 DataManager.instance.inventory_id[inv_id] = -1;
             }
-            else if (isFull > 0)
+            else if (freeSlot > 0)
             {
                 // No stack yet: the first empty bag slot gets the id with a count of 1. When the
                 // bag has neither a stack nor a free slot, nothing changes.
@@ -1090,13 +1090,13 @@ public class Items : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHan
                 {
                     if (DataManager.instance.inventory_id[i] == -1)
                     {
-                        isFull = i;
+                        freeSlot = i;
                         break;
                     }
                 }
                 //Copy the free position to the new one
-                DataManager.instance.inventory_id[isFull] = this.id;
-                DataManager.instance.inventory_id_cant[isFull] = 1;
+                DataManager.instance.inventory_id[freeSlot] = this.id;
+                DataManager.instance.inventory_id_cant[freeSlot] = 1;
                 DataManager.instance.inventory_id[inv_id] = -1;
             }
 
