@@ -29,7 +29,6 @@ public class Costructor : MonoBehaviour {
 		specialBlock = RaceManager.Instance.SpecialLevelGO;
 		CurrentBlock = GetComponentInParent<WorldBlock>().gameObject;
 		
-		limInf = 0;
 		limInf = Blocks.Length / 4;
 
 		dif1 = RaceManager.Instance.RangeDificulty.x;

@@ -164,14 +164,7 @@ public class DataManager : MonoBehaviour {
        
         current_score = 0;
 
-        if (score_list.Count != 0)
-        {
-            update_score_list = true;
-        }
-        else
-        {
-            update_score_list = true;
-        }
+        update_score_list = true;
     }
 
     /// <summary>

@@ -473,8 +473,7 @@ public class Items : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHan
             if (DataManager.instance.upgrade_status[id] == 1)
             {
                 // When Purchase_Upgrade returns false, the Money message is shown.
-                bool act = DataManager.instance.Purchase_Upgrade(this);
-                if (act)
+                if (DataManager.instance.Purchase_Upgrade(this))
                 {
                     SaveAndLoad.instance.Save();
                 }

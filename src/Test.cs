@@ -19,8 +19,7 @@ public class Test : MonoBehaviour
 		{
 			if (Input.GetTouch (0).phase == TouchPhase.Moved) 
 			{
-				Vector2 myVector	= Input.GetTouch (0).deltaPosition;
-				ObjectToTest.transform.Rotate(new Vector3(0f,myVector.x*SpeedOfRotate*(-1),0));
+				ObjectToTest.transform.Rotate(new Vector3(0f,Input.GetTouch (0).deltaPosition.x*SpeedOfRotate*(-1),0));
 			}
 		}
 	}
