@@ -15,11 +15,11 @@ public class Active_Language : MonoBehaviour {
 
 	void Update () {
 
-		if(DataManager.instance.Language == 1 && gameObject.GetComponent<Text>().text != English){
+		if(DataManager.instance.Language == (int)language_enum.English && gameObject.GetComponent<Text>().text != English){
 
 			gameObject.GetComponent<Text>().text = English;
 
-		}else if(DataManager.instance.Language == 0 && gameObject.GetComponent<Text>().text != Spanish){
+		}else if(DataManager.instance.Language == (int)language_enum.Spanish && gameObject.GetComponent<Text>().text != Spanish){
 
 			gameObject.GetComponent<Text>().text = Spanish;
 

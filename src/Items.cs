@@ -122,7 +122,7 @@ public class Items : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHan
             // Bag and race-row slots carry no price.
             value = 0;
             //If the slot has an item and the prefab is still the empty item
-            if (DataManager.instance.inventory_id[inv_id] != -1 && this.gameObject.name == "EmptyItem")
+            if (DataManager.instance.inventory_id[inv_id] != (int)item_state.empty && this.gameObject.name == "EmptyItem")
             {
                 // Instantiate names copies with a (Clone) suffix, so only the empty prefab renamed
                 // in the Delete methods matches EmptyItem. An empty-looking slot whose entry is
@@ -130,21 +130,21 @@ public class Items : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHan
                 AddItemToInventory(inv_id, transform.parent);
             }
             //If the inventory_id is -1 and the prefab is a item, delete the item of the inventory
-            else if (DataManager.instance.inventory_id[inv_id] == -1 && this.gameObject.name != "EmptyItem")
+            else if (DataManager.instance.inventory_id[inv_id] == (int)item_state.empty && this.gameObject.name != "EmptyItem")
             {
                 // The slot shows an item but its entry was cleared, e.g. by the delete drop, a
                 // move or a fired power, so it turns back into the empty prefab.
                 DeleteItemFromInventory(inv_id);
             }
             //If the inventory_id and the id of the prefab are diferent, delete the item of the inventory
-            else if (DataManager.instance.inventory_id[inv_id] != -1 && this.gameObject.name != "EmptyItem" && DataManager.instance.inventory_id[inv_id] != id)
+            else if (DataManager.instance.inventory_id[inv_id] != (int)item_state.empty && this.gameObject.name != "EmptyItem" && DataManager.instance.inventory_id[inv_id] != id)
             {
                 // A different item now sits in this entry, e.g. after a swap. The slot first
                 // becomes empty, and on the next frame the new empty object builds the new item
                 // through the first branch.
                 DeleteItemFromInventory(inv_id);
             }
-            else if (DataManager.instance.inventory_id[inv_id] != -1 && this.gameObject.name != "EmptyItem" && DataManager.instance.inventory_id[inv_id] == id)
+            else if (DataManager.instance.inventory_id[inv_id] != (int)item_state.empty && this.gameObject.name != "EmptyItem" && DataManager.instance.inventory_id[inv_id] == id)
             {
                 //If it is an inventory slot, show the amount
                 if (inv_id <= DataManager.instance.Inventory_Length - 1)
@@ -244,14 +244,14 @@ public class Items : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHan
         else if (typeitem == typeItem.upgrade)
         {
             //Activate Item
-            if (DataManager.instance.upgrade_status[id] != 0)
+            if (DataManager.instance.upgrade_status[id] != (int)item_state.locked)
             {
                 // upgrade_status holds 0 for locked and 1 for unlocked but not bought; any other
                 // non-zero value is shown as purchased, and Clicked treats 2 as owned.
                 GetComponent<Button>().interactable = true;
 
                 //Show item unlocked in store
-                if (DataManager.instance.upgrade_status[id] == 1)
+                if (DataManager.instance.upgrade_status[id] == (int)item_state.unlocked)
                 {
                     this.gameObject.GetComponent<Description>().Show_Item_UnLock();
                     this.gameObject.GetComponent<Description>().Show_Price(value, false);
@@ -278,19 +278,19 @@ public class Items : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHan
                 GetComponent<Button>().interactable = true;
 
                 //If the race_id is diferent of - 1 and the prefab is the emptyitem, it'll fill with the item in the list.
-                if (DataManager.instance.race_id[inv_id] != -1 && this.gameObject.name == "EmptyItem")
+                if (DataManager.instance.race_id[inv_id] != (int)item_state.empty && this.gameObject.name == "EmptyItem")
                 {
                     // Same rebuild pattern as the bag: an empty prefab with a set entry gets the
                     // item, and a cleared or mismatched entry goes back to the empty prefab first.
                     AddItemToRace(transform.parent);
                 }
                 //If the race_id is -1 and the prefab is a item, delete the item of the race
-                else if (DataManager.instance.race_id[inv_id] == -1 && this.gameObject.name != "EmptyItem")
+                else if (DataManager.instance.race_id[inv_id] == (int)item_state.empty && this.gameObject.name != "EmptyItem")
                 {
                     DeleteItemFromRace();
                 }
                 //If the race_id and the id of the prefab are diferent, delete the item of the race
-                else if (DataManager.instance.race_id[inv_id] != -1 && this.gameObject.name != "EmptyItem" && DataManager.instance.race_id[inv_id] != id)
+                else if (DataManager.instance.race_id[inv_id] != (int)item_state.empty && this.gameObject.name != "EmptyItem" && DataManager.instance.race_id[inv_id] != id)
                 {
                     DeleteItemFromRace();
                 }
@@ -443,7 +443,7 @@ public class Items : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHan
                                 // entry and add one to the bag stack, e.g. 3 becomes 4.
                                 if (this.id == DataManager.instance.Selected_Inventory_Item.GetComponent<Items>().id)
                                 {
-                                    DataManager.instance.inventory_id[DataManager.instance.Selected_Inventory_Item.GetComponent<Items>().inv_id] = -1;
+                                    DataManager.instance.inventory_id[DataManager.instance.Selected_Inventory_Item.GetComponent<Items>().inv_id] = (int)item_state.empty;
                                     DataManager.instance.inventory_id_cant[inv_id]++;
                                 }
                             }
@@ -470,7 +470,7 @@ public class Items : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHan
         else if (typeitem == typeItem.upgrade)
         {
             //If the item is unlocked
-            if (DataManager.instance.upgrade_status[id] == 1)
+            if (DataManager.instance.upgrade_status[id] == (int)item_state.unlocked)
             {
                 // When Purchase_Upgrade returns false, the Money message is shown.
                 if (DataManager.instance.Purchase_Upgrade(this))
@@ -484,7 +484,7 @@ public class Items : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHan
                 }
             }
             //I have this item
-            else if(DataManager.instance.upgrade_status[id] == 2)
+            else if(DataManager.instance.upgrade_status[id] == (int)item_state.purchased)
             {
                 //Its a passive item, inform me was doing a accident
                 if (id < 4)
@@ -516,8 +516,8 @@ public class Items : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHan
                     // the matching inventory_id entry (race slot 2 with Count 12 is entry 10), so
                     // the next Update swaps in the empty prefab.
                     PlayerManager.Instance.Set_Sate_Manager(id, power_time);
-                    DataManager.instance.race_id[inv_id] = -1;
-                    DataManager.instance.inventory_id[DataManager.instance.inventory_id.Count - 4 + inv_id] = -1;
+                    DataManager.instance.race_id[inv_id] = (int)item_state.empty;
+                    DataManager.instance.inventory_id[DataManager.instance.inventory_id.Count - 4 + inv_id] = (int)item_state.empty;
                 }
             }
         }
@@ -766,7 +766,7 @@ public class Items : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHan
                         // A drop on DeleteInvetoryItem clears id and count. This slot's next
                         // Update then rebuilds it as empty, and that rebuild saves.
                         Disable_Dragged_Icon();
-                        DataManager.instance.inventory_id[inv_id] = -1;
+                        DataManager.instance.inventory_id[inv_id] = (int)item_state.empty;
                         DataManager.instance.inventory_id_cant[inv_id] = 0;
                     }
                     else
@@ -915,7 +915,7 @@ public class Items : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHan
                 {
                     if (pointerEnter.GetComponent<Items>().id == item.id)
                     {
-                        DataManager.instance.inventory_id[item.inv_id] = -1;
+                        DataManager.instance.inventory_id[item.inv_id] = (int)item_state.empty;
                         DataManager.instance.inventory_id_cant[pointerEnter.GetComponent<Items>().inv_id]++;
                         Disable_Dragged_Icon();
                     }
@@ -1010,7 +1010,7 @@ public class Items : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHan
                 else
                 {
                     //If the option is unlocked
-                    if (DataManager.instance.inventory_id[i] == -1 && DataManager.instance.race_slots_status[4 - DataManager.instance.inventory_id.Count + i])
+                    if (DataManager.instance.inventory_id[i] == (int)item_state.empty && DataManager.instance.race_slots_status[4 - DataManager.instance.inventory_id.Count + i])
                     {
                         //Verify free slots
                         freeSlot++;
@@ -1025,7 +1025,7 @@ public class Items : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHan
                 for(int i = DataManager.instance.inventory_id.Count - 4; i < DataManager.instance.inventory_id.Count; i++)
                 {
                     // Takes the first empty entry in the row, reusing freeSlot to hold its index.
-                    if (DataManager.instance.inventory_id[i] == -1)
+                    if (DataManager.instance.inventory_id[i] == (int)item_state.empty)
                     {
                         freeSlot = i;
                         break;
@@ -1041,7 +1041,7 @@ public class Items : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHan
                 //Propagate or delete
                 if (DataManager.instance.inventory_id_cant[inv_id] == 0)
                 {
-                    DataManager.instance.inventory_id[inv_id] = -1;
+                    DataManager.instance.inventory_id[inv_id] = (int)item_state.empty;
                 }
             }
             DataManager.instance.Selected_Inventory_Item = null; 
@@ -1067,7 +1067,7 @@ public class Items : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHan
                 else
                 {
                     //If isnt a same item, verify if the position is free
-                    if (DataManager.instance.inventory_id[i] == -1)
+                    if (DataManager.instance.inventory_id[i] == (int)item_state.empty)
                     {
                         freeSlot++;
                     }
@@ -1079,7 +1079,7 @@ public class Items : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHan
             {
                 // Merge into the existing stack and clear the race-row entry.
                 DataManager.instance.inventory_id_cant[index]++;
-                DataManager.instance.inventory_id[inv_id] = -1;
+                DataManager.instance.inventory_id[inv_id] = (int)item_state.empty;
             }
             else if (freeSlot > 0)
             {
@@ -1087,7 +1087,7 @@ public class Items : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHan
                 // bag has neither a stack nor a free slot, nothing changes.
                 for(int i = 0; i <= (DataManager.instance.Inventory_Length - 1); i++)
                 {
-                    if (DataManager.instance.inventory_id[i] == -1)
+                    if (DataManager.instance.inventory_id[i] == (int)item_state.empty)
                     {
                         freeSlot = i;
                         break;
@@ -1096,7 +1096,7 @@ public class Items : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHan
                 //Copy the free position to the new one
                 DataManager.instance.inventory_id[freeSlot] = this.id;
                 DataManager.instance.inventory_id_cant[freeSlot] = 1;
-                DataManager.instance.inventory_id[inv_id] = -1;
+                DataManager.instance.inventory_id[inv_id] = (int)item_state.empty;
             }
 
             DataManager.instance.Selected_Inventory_Item = null;

@@ -12,7 +12,7 @@ public class Language_Selector : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-        if (DataManager.instance.Language == 0)
+        if (DataManager.instance.Language == (int)language_enum.Spanish)
         {
             gameObject.GetComponent<Image>().sprite = Esp;
         }
@@ -26,15 +26,15 @@ public class Language_Selector : MonoBehaviour {
 	public void Clicked ()
     {
         // Any value other than 1, including 0 or an unexpected number, switches to 1.
-        if (DataManager.instance.Language == 1)
+        if (DataManager.instance.Language == (int)language_enum.English)
         {
             gameObject.GetComponent<Image>().sprite = Esp;
-            DataManager.instance.Language = 0;
+            DataManager.instance.Language = (int)language_enum.Spanish;
         }
         else
         {
             gameObject.GetComponent<Image>().sprite = Eng;
-            DataManager.instance.Language = 1;
+            DataManager.instance.Language = (int)language_enum.English;
         }
 
         SaveAndLoad.instance.Save();

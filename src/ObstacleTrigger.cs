@@ -53,8 +53,8 @@ public class ObstacleTrigger : MonoBehaviour
 							// -1 marks a slot as used. The race slots match the last four
 							// inventory entries: with 10 inventory entries, slot 1 maps to index
 							// 7, so race_id may hold at most four entries.
-							DataManager.instance.race_id[a]=-1;
-							DataManager.instance.inventory_id[DataManager.instance.inventory_id.Count -4+a]=-1;
+							DataManager.instance.race_id[a]=(int)item_state.empty;
+							DataManager.instance.inventory_id[DataManager.instance.inventory_id.Count -4+a]=(int)item_state.empty;
 						}
 						break;
 						
@@ -63,8 +63,8 @@ public class ObstacleTrigger : MonoBehaviour
 							PlayerManager.Instance.PowerOff = -1;
 							PlayerManager.Instance.restartState ();
 							PlayerManager.Instance.Set_Sate_Manager (DataManager.instance.race_id [a]);
-							DataManager.instance.race_id[a]=-1;
-							DataManager.instance.inventory_id[DataManager.instance.inventory_id.Count -4+a]=-1;
+							DataManager.instance.race_id[a]=(int)item_state.empty;
+							DataManager.instance.inventory_id[DataManager.instance.inventory_id.Count -4+a]=(int)item_state.empty;
 						}
 						break;
 						
@@ -73,8 +73,8 @@ public class ObstacleTrigger : MonoBehaviour
 							PlayerManager.Instance.PowerOff = -1;
 							PlayerManager.Instance.restartState ();
 							PlayerManager.Instance.Set_Sate_Manager (DataManager.instance.race_id [a]);
-							DataManager.instance.race_id[a]=-1;
-							DataManager.instance.inventory_id[DataManager.instance.inventory_id.Count -4+a]=-1;
+							DataManager.instance.race_id[a]=(int)item_state.empty;
+							DataManager.instance.inventory_id[DataManager.instance.inventory_id.Count -4+a]=(int)item_state.empty;
 						}
 						break;
 					}

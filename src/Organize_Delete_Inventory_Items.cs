@@ -28,7 +28,7 @@ public class Organize_Delete_Inventory_Items : MonoBehaviour {
             }
             // -1 and 0 are the same empty values InfoToSave.init uses, so the slot reads as never
             // filled.
-            DataManager.instance.inventory_id[DataManager.instance.Selected_Inventory_Item.GetComponent<Items>().inv_id] = -1;
+            DataManager.instance.inventory_id[DataManager.instance.Selected_Inventory_Item.GetComponent<Items>().inv_id] = (int)item_state.empty;
             DataManager.instance.inventory_id_cant[DataManager.instance.Selected_Inventory_Item.GetComponent<Items>().inv_id] = 0;
             SaveAndLoad.instance.Save();
         }

@@ -308,25 +308,25 @@ public class PlayerManager : MonoBehaviour
             switch (n)
             {
                 case 0:
-                    if (DataManager.instance.upgrade_status[n] == 2)
+                    if (DataManager.instance.upgrade_status[n] == (int)item_state.purchased)
                     {
                         a.transform.FindChild("Aleron").gameObject.SetActive(true);
                     }
                     break;
                 case 1:
-                    if (DataManager.instance.upgrade_status[n] == 2)
+                    if (DataManager.instance.upgrade_status[n] == (int)item_state.purchased)
                     {
                         a.transform.FindChild("Asiento").gameObject.SetActive(true);
                     }
                     break;
                 case 2:
-                    if (DataManager.instance.upgrade_status[n] == 2)
+                    if (DataManager.instance.upgrade_status[n] == (int)item_state.purchased)
                     {
                         a.transform.FindChild("Defensa").gameObject.SetActive(true);
                     }
                     break;
                 case 3:
-                    if (DataManager.instance.upgrade_status[n] == 2)
+                    if (DataManager.instance.upgrade_status[n] == (int)item_state.purchased)
                     {
                         a.transform.FindChild("Gomas").gameObject.SetActive(true);
                     }
@@ -542,11 +542,11 @@ public class PlayerManager : MonoBehaviour
                         Instance.PowerOff = -1;
                         Instance.restartState();
                         Instance.Set_Sate_Manager(item.id, item.power_time);
-                        DataManager.instance.race_id[item.inv_id] = -1;
+                        DataManager.instance.race_id[item.inv_id] = (int)item_state.empty;
                         // The last four inventory_id entries mirror the race slots, so for example
                         // Count 10 and inv_id 1 clear index 7. Both records are set to -1 to mark
                         // the item as spent.
-                        DataManager.instance.inventory_id[DataManager.instance.inventory_id.Count - 4 + item.inv_id] = -1;
+                        DataManager.instance.inventory_id[DataManager.instance.inventory_id.Count - 4 + item.inv_id] = (int)item_state.empty;
                     }
                 }
                 else if (Input.GetKeyDown(KeyCode.Alpha2))
@@ -557,8 +557,8 @@ public class PlayerManager : MonoBehaviour
                         Instance.PowerOff = -1;
                         Instance.restartState();
                         Instance.Set_Sate_Manager(item.id, item.power_time);
-                        DataManager.instance.race_id[item.inv_id] = -1;
-                        DataManager.instance.inventory_id[DataManager.instance.inventory_id.Count - 4 + item.inv_id] = -1;
+                        DataManager.instance.race_id[item.inv_id] = (int)item_state.empty;
+                        DataManager.instance.inventory_id[DataManager.instance.inventory_id.Count - 4 + item.inv_id] = (int)item_state.empty;
                     }
                 }
                 else if (Input.GetKeyDown(KeyCode.Alpha3))
@@ -569,8 +569,8 @@ public class PlayerManager : MonoBehaviour
                         Instance.PowerOff = -1;
                         Instance.restartState();
                         Instance.Set_Sate_Manager(item.id, item.power_time);
-                        DataManager.instance.race_id[item.inv_id] = -1;
-                        DataManager.instance.inventory_id[DataManager.instance.inventory_id.Count - 4 + item.inv_id] = -1;
+                        DataManager.instance.race_id[item.inv_id] = (int)item_state.empty;
+                        DataManager.instance.inventory_id[DataManager.instance.inventory_id.Count - 4 + item.inv_id] = (int)item_state.empty;
                     }
                 }
                 else if (Input.GetKeyDown(KeyCode.Alpha4))
@@ -581,8 +581,8 @@ public class PlayerManager : MonoBehaviour
                         Instance.PowerOff = -1;
                         Instance.restartState();
                         Instance.Set_Sate_Manager(item.id, item.power_time);
-                        DataManager.instance.race_id[item.inv_id] = -1;
-                        DataManager.instance.inventory_id[DataManager.instance.inventory_id.Count - 4 + item.inv_id] = -1;
+                        DataManager.instance.race_id[item.inv_id] = (int)item_state.empty;
+                        DataManager.instance.inventory_id[DataManager.instance.inventory_id.Count - 4 + item.inv_id] = (int)item_state.empty;
                     }
                 }
                 #endregion

@@ -27,11 +27,11 @@ public class Player_Name : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        if (DataManager.instance.Language == 1 && texto != "Welcome, " + DataManager.instance.Player_Name)
+        if (DataManager.instance.Language == (int)language_enum.English && texto != "Welcome, " + DataManager.instance.Player_Name)
         {
             texto = "welcome, " + DataManager.instance.Player_Name;
         }
-        else if (DataManager.instance.Language == 0 && texto != "Bienvenido, "+ DataManager.instance.Player_Name)
+        else if (DataManager.instance.Language == (int)language_enum.Spanish && texto != "Bienvenido, "+ DataManager.instance.Player_Name)
         {
             texto = "bienvenido, " + DataManager.instance.Player_Name;
         }

@@ -14,7 +14,7 @@ public class ScoreRecord : MonoBehaviour
 	{
 		if (DataManager.instance.score_list.Count != 0 && DataManager.instance.current_score > DataManager.instance.score_list[0].score) 
 		{
-			if(DataManager.instance.Language == 0)
+			if(DataManager.instance.Language == (int)language_enum.Spanish)
 			{
 				Texto.text="Nuevo Record\n"+Mathf.RoundToInt(DataManager.instance.current_score);
 			}
