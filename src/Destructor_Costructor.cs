@@ -25,10 +25,14 @@ public class Destructor_Costructor : MonoBehaviour
     
     private void OnTriggerEnter(Collider other)
     {
-		if(Type == TypeConst.Constructor && canCreate && other.gameObject.GetComponentInChildren<Activator>(true) != null)
+		if(Type == TypeConst.Constructor && canCreate)
         {
-			other.gameObject.GetComponentInChildren<Activator>(true).gameObject.SetActive(true);
-			canCreate = false;
+			Activator activator = other.gameObject.GetComponentInChildren<Activator>(true);
+			if(activator != null)
+			{
+				activator.gameObject.SetActive(true);
+				canCreate = false;
+			}
         }
     }
 }

@@ -19,8 +19,6 @@ public class MusicOnOff : MonoBehaviour {
 
 	void load()
 	{
-		imagen = GetComponent<Image>();
-
 		if (GameManager.Instance.BackGround) {
 			imagen.sprite = On;
 		} else {

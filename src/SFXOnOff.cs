@@ -19,8 +19,6 @@ public class SFXOnOff : MonoBehaviour {
 	
 	void load()
 	{
-		imagen = GetComponent<Image>();
-
 		if (GameManager.Instance.SFX) {
 			imagen.sprite = On;
 		} else {
